@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Destroys the whole GameObject one second after each enable, whatever the particle state.
+/// </summary>
+[RequireComponent(typeof(ParticleSystem))]
+public class CFX_AutoDestructShuriken : MonoBehaviour {
+	public bool OnlyDeactivate;
+
+	void OnEnable() {
+        StartCoroutine("CheckIfAlive");
+	}
+	
+	IEnumerator CheckIfAlive () {
+		while(true) {
+			yield return new WaitForSeconds(1f);
+			GameObject.Destroy(this.gameObject);
+		}
+	}
+}
