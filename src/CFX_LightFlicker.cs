@@ -11,6 +11,7 @@ public class CFX_LightFlicker : MonoBehaviour {
     float  baseIntensity;
 
 	void Awake () {
+		baseIntensity = GetComponent<Light> ().intensity;
 	}
 
 	/// <summary>
@@ -22,5 +23,6 @@ public class CFX_LightFlicker : MonoBehaviour {
 	}
 
 	void Update () {
+		GetComponent<Light> ().intensity = Mathf.Lerp (minIntensity, maxIntensity, Mathf.PingPong (Time.time * smoothFactor, 1f));
 	}
 }
