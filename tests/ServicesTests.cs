@@ -27,6 +27,7 @@ public class ServicesTests : SceneTest {
 		Engine.Run (2.95f);
 		Assert.Equal (0, Logged ("Ad: level"));
 		Engine.Run (0.1f);
+		Assert.Equal (1, Logged ("Ad: level"));
 		Assert.Equal (1, Logged ("Ad: levelfail page, level 4"));
 		Engine.Run (0.5f);
 		Assert.Equal (1, Logged ("Ad: levelcomplete page, level 4"));
