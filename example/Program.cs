@@ -67,6 +67,7 @@ flame.AddComponent<CFX_LightFlicker> ();
 Engine.Frame ();
 Console.WriteLine ($"Medal shadow shown: {badge.MedalShadow.gameObject.activeSelf}; Facebook button reads \"{button.LoginText.text}\"");
 Console.WriteLine ($"Plane starts {GameManager._flightState}, {manager.distancefromEarth:0.#} above the ground");
+Console.WriteLine ($"Panel starts at {panelObject.transform.localPosition}, menu plane at {menuPlane.transform.position}");
 Input.SetAxis ("Vertical", -1);
 Input.SetAxis ("Horizontal", 0.5f);
 for (int second = 1; second <= 3; second++) {
@@ -85,5 +86,6 @@ Console.WriteLine ($"Facebook button clicked: it reads \"{button.LoginText.text}
 AdsManager.myScript.CheckAch ();
 AdsManager.ShowAchievements ();
 AdsManager.myScript.LevelCompAd (1);
-Console.WriteLine ("Level complete at " + Time.time.ToString ("0.##") + " s");
-Engine.Run (4);
+Engine.Run (3.4f);
+Console.WriteLine ("Level complete 3.4 s ago: no ad yet");
+Engine.Run (0.1f);
