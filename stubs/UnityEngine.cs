@@ -22,7 +22,7 @@ namespace UnityEngine {
 			Time.time += Time.deltaTime;
 			foreach (var b in Live ()) if (b.live && !b.started) { b.started = true; b.Call ("Start"); }
 			foreach (var b in Live ()) if (b.live) b.Call ("FixedUpdate");
-			foreach (var body in objects.ToList ().SelectMany (o => o.GetComponents<Rigidbody> ())) body.Step ();
+			foreach (var body in objects.Where (o => o.activeInHierarchy).SelectMany (o => o.GetComponents<Rigidbody> ()).ToList ()) body.Step ();
 			foreach (var b in Live ()) if (b.live && b.started) b.Call ("Update");
 			foreach (var call in invokes.Where (i => i.due <= Time.time).ToList ()) {
 				invokes.Remove (call);
