@@ -172,24 +172,21 @@ public class AdsManager : MonoBehaviour {
 	}
 
 	public void CheckShare (int Value) {
-		// Show_Share runs once for each RateLevels_ex entry that differs from Value, and only for
-		// Value 5, 10, 15 or 19. An empty list shows nothing.
-		for (int i = 0; i < GameConfigs2015.RateLevels_ex.Count; i++) {
-			if (GameConfigs2015.RateLevels_ex[i] != (Value)) {
-				switch (Value) {
-				case 5:
-					NativePopUp.myScript.Show_Share ();
-					break;
-				case 10:
-					NativePopUp.myScript.Show_Share ();
-					break;
-				case 15:
-					NativePopUp.myScript.Show_Share ();
-					break;
-				case 19:
-					NativePopUp.myScript.Show_Share ();
-					break;
-				}
+		// Show_Share runs once, for Value 5, 10, 15 or 19, when Value is not in RateLevels_ex.
+		if (!GameConfigs2015.RateLevels_ex.Contains (Value)) {
+			switch (Value) {
+			case 5:
+				NativePopUp.myScript.Show_Share ();
+				break;
+			case 10:
+				NativePopUp.myScript.Show_Share ();
+				break;
+			case 15:
+				NativePopUp.myScript.Show_Share ();
+				break;
+			case 19:
+				NativePopUp.myScript.Show_Share ();
+				break;
 			}
 		}
 	}

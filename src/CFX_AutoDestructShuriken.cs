@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Destroys the whole GameObject one second after each enable, whatever the particle state.
+/// Destroys the whole GameObject, or only deactivates it when OnlyDeactivate is set, one second
+/// after each enable, whatever the particle state.
 /// </summary>
 [RequireComponent(typeof(ParticleSystem))]
 public class CFX_AutoDestructShuriken : MonoBehaviour {
@@ -15,7 +16,10 @@ public class CFX_AutoDestructShuriken : MonoBehaviour {
 	IEnumerator CheckIfAlive () {
 		while(true) {
 			yield return new WaitForSeconds(1f);
-			GameObject.Destroy(this.gameObject);
+			if(OnlyDeactivate)
+				this.gameObject.SetActive(false);
+			else
+				GameObject.Destroy(this.gameObject);
 		}
 	}
 }

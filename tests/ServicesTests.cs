@@ -108,10 +108,10 @@ public class ServicesTests : SceneTest {
 	}
 
 	[Theory]
-	[InlineData (5, 3)]
-	[InlineData (10, 2)]
+	[InlineData (5, 1)]
+	[InlineData (10, 0)]
 	[InlineData (6, 0)]
-	public void CheckShare_OncePerOtherRateLevelForShareLevels (int value, int shares) {
+	public void CheckShare_OnceForShareLevelsThatAreNotRateLevels (int value, int shares) {
 		Services ().CheckShare (value);
 		Assert.Equal (shares, Logged ("Popup: share"));
 	}
