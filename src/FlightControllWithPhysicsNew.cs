@@ -6,11 +6,10 @@ public class FlightControllWithPhysicsNew : MonoBehaviour
 	public static FlightControllWithPhysicsNew _instance;
 	public float forwardForce = 1.0f;
 	private Vector3 euler = Vector3.zero;
-	private float m_Sensitivity = 0.2f;
 	public float speed;
 
 	private Vector3 accelerator;
-	public float velocityToAdd = 0000.00f; //Velocity to add to the Plane
+	public float velocityToAdd = 0f; //Velocity to add to the Plane
 	public float distance;
 	public bool accelometer;
 	public float turnSpeed;
@@ -31,9 +30,7 @@ public class FlightControllWithPhysicsNew : MonoBehaviour
 			if (GameManager._manager.Is_startPlane && !UI_Handler._instance.Is_LevelComplete && !UI_Handler._instance.Is_levelFail)
 			{
 				GetComponent<Rigidbody>().AddRelativeForce(0.00f, 0.00f, velocityToAdd);
-				accelerator.x = 0;
-				accelerator.y = 0;
-				accelerator.x =Input.GetAxis ("Horizontal");;
+				accelerator.x =Input.GetAxis ("Horizontal");
 				accelerator.y =Input.GetAxis("Vertical"); 
 				UI_Handler._instance.Canvas_CntrlBtns.gameObject.SetActive(true);
 			}
@@ -153,12 +150,11 @@ public class FlightControllWithPhysicsNew : MonoBehaviour
 	{
 		forwardForce = GameManager._manager._currentFlight.forwardForce;
 	}
-	private float _myVel;
 	void Update()
 	{	
 		flightSpeed=GetComponent<Rigidbody>().velocity.magnitude;
 		GameManager._manager.flightSpeed=flightSpeed*2f;
-		NewMethod();
+		Steer();
 
 		// Keeps the slider value within 0.01 to 1.
 		StaticVariables.sliderVal = Mathf.Clamp(StaticVariables.sliderVal, 0.01f, 1.0f);
@@ -190,7 +186,7 @@ public class FlightControllWithPhysicsNew : MonoBehaviour
 	private float tempVel;
 	private float tempVel1;
 
-	void NewMethod()
+	void Steer()
 	{
 						if (Time.timeScale == 0 || !GameManager._manager.Is_startPlane)
 							return;
@@ -205,7 +201,7 @@ public class FlightControllWithPhysicsNew : MonoBehaviour
 		// sensitivity is the per-frame Slerp fraction, and it is clamped to 0..1.
 		transform.rotation = Quaternion.Slerp(transform.rotation,_target,sensitivity);
 	}
-	void NewMethodforBtns()
+	void SteerForBtns()
 	{
 		if (Time.timeScale == 0 || !GameManager._manager.Is_startPlane)
 			return;
@@ -221,9 +217,9 @@ public class FlightControllWithPhysicsNew : MonoBehaviour
 		// With engineVal 80 and extraForce 1, this eases toward 140.
 		velocityToAdd=Mathf.Lerp(velocityToAdd,engineVal/2f+100f*StaticVariables.extraForce,(Time.deltaTime*5f));
 		// Each call schedules another reset to 40 two seconds later.
-		Invoke("SppedDown",2f);
+		Invoke("SpeedDown",2f);
 	}
-	void SppedDown(){
+	void SpeedDown(){
 		velocityToAdd=40;
 	}
 }
