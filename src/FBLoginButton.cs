@@ -35,10 +35,10 @@ public class FBLoginButton : MonoBehaviour {
             PlusButtonsAPIExample.mee.HideButtons();
         }
     }
-    public void extClick(string aa = "aa")
+    public void extClick(string action = "")
     {
         // Only "shareOnly" triggers anything. Other arguments are ignored.
-        if (aa == "shareOnly")
+        if (action == "shareOnly")
         {
             IsShare = true;
             Invoke("AfterClick", 0.5f);
@@ -68,7 +68,7 @@ public class FBLoginButton : MonoBehaviour {
                 }
                 if (ShowFriendsOnLoggedIn)
                 {
-                    FBMainMenu.ShoouldShowScores = true;
+                    FBMainMenu.ShouldShowScores = true;
                 }
 
                 if (LoginEvent != null)

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class FBMainMenu : MonoBehaviour {
 	public static FBMainMenu Instance;
-	public static bool IsFBPopupOpened, IsShareOnLoggedIn, OpenPopupOnLoggedIn, ShoouldShowScores;
+	public static bool IsFBPopupOpened, IsShareOnLoggedIn, OpenPopupOnLoggedIn, ShouldShowScores;
 	public delegate void LoggedIn (bool isLoggedIn);
 	public static event LoggedIn LoggedInEvent;
 
