@@ -37,12 +37,12 @@ public class MoveUIBaseCanvas : MonoBehaviour
 
     private RectTransform _thisTrans;
 
-    private float yDividedValue;
-    private float xDividedValue;
+    private float _parentHeight;
+    private float _parentWidth;
 
     private RectTransform _parent;
 
-    private Vector3 temp;
+    private Vector3 _anchoredPos;
 
     private Image _img;
 
@@ -73,13 +73,13 @@ public class MoveUIBaseCanvas : MonoBehaviour
 
         _thisTrans = gameObject.GetComponent<RectTransform>();
 
-        yDividedValue = _parent.rect.height;
-        xDividedValue = _parent.rect.width;
+        _parentHeight = _parent.rect.height;
+        _parentWidth = _parent.rect.width;
 
         // A parent rect of zero size (for example before layout has run) would make every target
         // equal the current position, so 1280x800 is used in its place.
-        xDividedValue = xDividedValue == 0 ? 1280 : xDividedValue;
-        yDividedValue = yDividedValue == 0 ? 800 : yDividedValue;
+        _parentWidth = _parentWidth == 0 ? 1280 : _parentWidth;
+        _parentHeight = _parentHeight == 0 ? 800 : _parentHeight;
 
         // A time of zero is replaced with one second.
         time = time == 0 ? 1f : time;
@@ -103,7 +103,7 @@ public class MoveUIBaseCanvas : MonoBehaviour
        
         // Targets are computed from the position before the addValue offset below, so the offset
         // only changes where the slide starts.
-        temp = _thisTrans.anchoredPosition;
+        _anchoredPos = _thisTrans.anchoredPosition;
 
 
 
@@ -140,45 +140,45 @@ public class MoveUIBaseCanvas : MonoBehaviour
             
             // With a width of 1280 and an anchored x of 100, the target is 100 - 640 = -540 and
             // the reverse value is 740.
-            _valX = temp.x - (xDividedValue / 2);
-            _revValX = temp.x + (xDividedValue / 2);
+            _valX = _anchoredPos.x - (_parentWidth / 2);
+            _revValX = _anchoredPos.x + (_parentWidth / 2);
 
         }
 
         if(rightAnchor)
         {
-            _valX = xDividedValue / 2 + temp.x;
-            _revValX = xDividedValue / 2 + temp.x;
+            _valX = _parentWidth / 2 + _anchoredPos.x;
+            _revValX = _parentWidth / 2 + _anchoredPos.x;
 
         }
 
         if(downAnchor)
         {
-            _valY = temp.y - (yDividedValue / 2);
-            _revValY = temp.y + (yDividedValue / 2);
+            _valY = _anchoredPos.y - (_parentHeight / 2);
+            _revValY = _anchoredPos.y + (_parentHeight / 2);
         }
 
         if(upAnchor)
         {
-            _valY = temp.y + (yDividedValue / 2);
-            _revValY = temp.y - (yDividedValue / 2);
+            _valY = _anchoredPos.y + (_parentHeight / 2);
+            _revValY = _anchoredPos.y - (_parentHeight / 2);
         }
 
         if (effect == EffectType.left)
         {
-            temp.x -= addValue;
+            _anchoredPos.x -= addValue;
         }
 
         if (effect == EffectType.right) {
-            temp.x += addValue;
+            _anchoredPos.x += addValue;
         }
 
         if (effect == EffectType.up) {
-            temp.y += addValue;
+            _anchoredPos.y += addValue;
         }
 
         if (effect == EffectType.down) {
-            temp.y -= addValue;
+            _anchoredPos.y -= addValue;
         }
 
         if (effect == EffectType.alphaFade) {
@@ -197,7 +197,7 @@ public class MoveUIBaseCanvas : MonoBehaviour
 
         }
 
-        _thisTrans.anchoredPosition = temp;
+        _thisTrans.anchoredPosition = _anchoredPos;
 
 
         if(directPlay)
