@@ -94,7 +94,7 @@ public class FlightControllWithPhysicsNew : MonoBehaviour
 		accelerator.y += 50.0f * Time.deltaTime;
 	}
 
-	//Fail Cam Disbaling
+	//Fail Cam Disabling
 	void Fail_CamOff()
 	{
 		GameManager._manager.Fail_Cam.SetActive(false);
@@ -183,8 +183,8 @@ public class FlightControllWithPhysicsNew : MonoBehaviour
 		CheckControls();
 	}
 
-	private float tempVel;
-	private float tempVel1;
+	private float rollVelocity;
+	private float pitchVelocity;
 
 	void Steer()
 	{
@@ -206,8 +206,8 @@ public class FlightControllWithPhysicsNew : MonoBehaviour
 		if (Time.timeScale == 0 || !GameManager._manager.Is_startPlane)
 			return;
 		euler.y += accelerator.x * 0.2f;
-		euler.z = Mathf.SmoothDampAngle (euler.z, -accelerator.x * 30, ref tempVel, 0.2f);
-		euler.x = Mathf.SmoothDampAngle (euler.x, accelerator.y * maxTilt, ref tempVel1, 0.2f);
+		euler.z = Mathf.SmoothDampAngle (euler.z, -accelerator.x * 30, ref rollVelocity, 0.2f);
+		euler.x = Mathf.SmoothDampAngle (euler.x, accelerator.y * maxTilt, ref pitchVelocity, 0.2f);
 		
 		Quaternion _target = Quaternion.Euler(euler);
 		// Slerp clamps t, so 20 snaps straight to the target.
